@@ -51,6 +51,17 @@ std::string localeID(const LanguageID* id, const char* separator)
 	return std::string(id->language) + separator + id->country;
 }
 
+// The English name that an ICU display function (language or country) gives for the ID.
+char16_t* englishName(const LanguageID* id, int32_t (*getDisplayName)(const char*, const char*, UChar*, int32_t, UErrorCode*))
+{
+	if (id == nullptr)
+		return nullptr;
+	UChar name[ULOC_FULLNAME_CAPACITY];
+	UErrorCode status = U_ZERO_ERROR;
+	int32_t length = getDisplayName(localeID(id, "_").c_str(), "en", name, ULOC_FULLNAME_CAPACITY, &status);
+	return U_FAILURE(status) ? nullptr : newWideString(name, length);
+}
+
 }
 
 extern "C" {
@@ -75,22 +86,12 @@ void LANGID2_freeLanguageID(LanguageID* instance)
 
 char16_t* LANGID2_getLanguageName(LanguageID* instance)
 {
-	if (instance == nullptr)
-		return nullptr;
-	UChar name[ULOC_FULLNAME_CAPACITY];
-	UErrorCode status = U_ZERO_ERROR;
-	int32_t length = uloc_getDisplayLanguage(instance->language, "en", name, ULOC_FULLNAME_CAPACITY, &status);
-	return U_FAILURE(status) ? nullptr : newWideString(name, length);
+	return englishName(instance, uloc_getDisplayLanguage);
 }
 
 char16_t* LANGID2_getCountryName(LanguageID* instance)
 {
-	if (instance == nullptr)
-		return nullptr;
-	UChar name[ULOC_FULLNAME_CAPACITY];
-	UErrorCode status = U_ZERO_ERROR;
-	int32_t length = uloc_getDisplayCountry(localeID(instance, "_").c_str(), "en", name, ULOC_FULLNAME_CAPACITY, &status);
-	return U_FAILURE(status) ? nullptr : newWideString(name, length);
+	return englishName(instance, uloc_getDisplayCountry);
 }
 
 int LANGID2_getLCID(LanguageID* instance)
@@ -105,12 +106,12 @@ char16_t* LANGID2_getFullID(LanguageID* instance)
 
 char16_t* LANGID2_getSystemLanguageID()
 {
-	char language[ULOC_LANG_CAPACITY];
-	char country[ULOC_COUNTRY_CAPACITY];
+	LanguageID system;
 	UErrorCode status = U_ZERO_ERROR;
-	uloc_getLanguage(uloc_getDefault(), language, ULOC_LANG_CAPACITY, &status);
-	uloc_getCountry(uloc_getDefault(), country, ULOC_COUNTRY_CAPACITY, &status);
-	return U_FAILURE(status) ? nullptr : newWideString(std::string(language) + "-" + country);
+	const char* locale = uloc_getDefault();
+	uloc_getLanguage(locale, system.language, ULOC_LANG_CAPACITY, &status);
+	uloc_getCountry(locale, system.country, ULOC_COUNTRY_CAPACITY, &status);
+	return U_FAILURE(status) ? nullptr : newWideString(localeID(&system, "-"));
 }
 
 void LANGID2_freeWideString(char16_t* pString)
