@@ -67,13 +67,14 @@ namespace LangID2.Interop
 				Uri flagResourceURI = new Uri(sBaseResource + this.FullID + ".png");
 				try {
 					// The stream is only opened to see whether the image for the full code exists;
-					// it is not used.
-					System.Windows.Application.GetResourceStream(flagResourceURI);
+					// it is closed at once.
+					System.Windows.Application.GetResourceStream(flagResourceURI)?.Stream.Dispose();
 				} catch (System.IO.IOException) {
-					// The check keeps Substring in range. For example, "de-DE" gives "DE", and the
-					// lookup falls back to "de.png".
+					// The check keeps Substring in range. The country follows the '-': for example,
+					// "de-DE" and "fil-PH" give "DE" and "PH", and the lookup falls back to "de.png"
+					// and "ph.png".
 					if (this.FullID.Length >= 5) {
-						flagResourceURI = new Uri (sBaseResource + this.FullID.Substring(3, 2).ToLower() + ".png");
+						flagResourceURI = new Uri (sBaseResource + this.FullID.Substring(this.FullID.IndexOf('-') + 1, 2).ToLower() + ".png");
 					}
 				}
 				return flagResourceURI;
